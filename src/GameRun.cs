@@ -253,7 +253,7 @@ public class GameRun : MonoBehaviour {
         Time.timeScale = 1;
         if(result == "Positive"){
             if(UIManager.LessGold(2000)){
-                if(UIManager.skillPropType == 4){
+                if(skillTipType == 4){
                     UIManager.skillNum[0] += 5;
                     UIManager.skillNum[1] += 5;
                     UIManager.skillNum[2] += 5;
