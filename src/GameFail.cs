@@ -64,6 +64,7 @@ public class GameFail : IgnoreTimeScale {
     }
     void ResurgenceMessage(string result){
         if(result == "Positive"){
+            UIManager.isClickButton = true;
             foreach(UITweener ut in tween){
                 ut.Toggle();
             }
@@ -83,6 +84,7 @@ public class GameFail : IgnoreTimeScale {
             // The revive costs 2000 coins, checked and deducted by LessGold. If LessGold fails,
             // the screen stays open.
             if(UIManager.LessGold(2000)){
+                UIManager.isClickButton = true;
                 foreach(UITweener ut in tween){
                     ut.Toggle();
                 }
