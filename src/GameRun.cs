@@ -12,7 +12,7 @@ public class GameRun : MonoBehaviour {
     public UISprite bloodSprite;
     public UISprite fireSprite;
     string[] fireName = new string[3]{"M","L","A"};
-    int preFireName = -1;
+    int preFireType = -1;
     int curLife;
     int curBlood;
     int curGold;
@@ -27,7 +27,7 @@ public class GameRun : MonoBehaviour {
     float skillUV;
     float bFlash;
     bool flash;
-    float boodTime = 10;
+    float bloodTime = 10;
     float a,b,v;
     int c;
     //超级礼包
@@ -70,11 +70,11 @@ public class GameRun : MonoBehaviour {
     }
     
     void ChangeFireType(){
-        // preFireName starts at -1, so the first call always sets the sprite. fireType must index
+        // preFireType starts at -1, so the first call always sets the sprite. fireType must index
         // fireName, which holds 0 to 2.
-        if(PCManager.PCManagerScript.pc[PCManager.PCManagerScript.currentPC].fireType != preFireName){
-            preFireName = PCManager.PCManagerScript.pc[PCManager.PCManagerScript.currentPC].fireType;
-            fireSprite.spriteName = fireName[preFireName];
+        if(PCManager.PCManagerScript.pc[PCManager.PCManagerScript.currentPC].fireType != preFireType){
+            preFireType = PCManager.PCManagerScript.pc[PCManager.PCManagerScript.currentPC].fireType;
+            fireSprite.spriteName = fireName[preFireType];
         }
     }
     
@@ -95,9 +95,9 @@ public class GameRun : MonoBehaviour {
             skillTip = true;
             skillTime = 0;
         }else if(PCManager.blood <= 40){
-            boodTime += Time.deltaTime;
-            if(boodTime >= 10){
-                boodTime = 0;
+            bloodTime += Time.deltaTime;
+            if(bloodTime >= 10){
+                bloodTime = 0;
                 skillTipType = 1;
                 skillTipSprite.spriteName = "Blood_01";
                 skillTipName.ChangeSprite("h",new Vector3(127,39,1));
