@@ -28,8 +28,8 @@ public class GameRun : MonoBehaviour {
     float bFlash;
     bool flash;
     float bloodTime = 10;
-    float a,b,v;
-    int c;
+    float angle,targetAngle,speed;
+    int direction;
     //超级礼包
     public GameObject superGiftObj;
     void Awake () {
@@ -179,45 +179,45 @@ public class GameRun : MonoBehaviour {
             curBlood = PCManager.blood;
             // Target angle for the current blood, capped at 270 below. Blood under 0 would
             // otherwise turn the needle past the end of the gauge.
-            b = (100-curBlood)/100f*270;
-            a = bloodObj.eulerAngles.z;
+            targetAngle = (100-curBlood)/100f*270;
+            angle = bloodObj.eulerAngles.z;
             // eulerAngles.z reads back in 0..360, so this branch only matters if a negative value
             // is ever seen.
-            if(a < 0){
-                a = 360 - a;
+            if(angle < 0){
+                angle = 360 - angle;
             }
-            if(b > 270){
-                b = 270;
+            if(targetAngle > 270){
+                targetAngle = 270;
             }
-            // c picks the direction, 1 up and 2 down, and v is the gap. Moving at v degrees per
+            // direction is 1 up and 2 down, and speed is the gap. Moving at speed degrees per
             // second closes any gap in about one second, whatever its size.
-            if(a <= b){
-                c = 1;
-                v = b - a;
+            if(angle <= targetAngle){
+                direction = 1;
+                speed = targetAngle - angle;
             }else{
-                c = 2;
-                v = a - b;
+                direction = 2;
+                speed = angle - targetAngle;
             }
             
         }
         // This runs every frame, even with no blood change, so the needle keeps easing until it
-        // reaches b and c is reset to 0.
-        switch(c){
+        // reaches targetAngle and direction is reset to 0.
+        switch(direction){
             case 1:
-                    a += Time.deltaTime*v;
-                    if(a >= b){
-                        a = b;
-                        c = 0;
+                    angle += Time.deltaTime*speed;
+                    if(angle >= targetAngle){
+                        angle = targetAngle;
+                        direction = 0;
                     }
-                    bloodObj.eulerAngles = new Vector3(0,0,a);
+                    bloodObj.eulerAngles = new Vector3(0,0,angle);
                     break;
                 case 2:
-                    a -= Time.deltaTime*v;
-                    if(a <= b){
-                        a = b;
-                        c = 0;
+                    angle -= Time.deltaTime*speed;
+                    if(angle <= targetAngle){
+                        angle = targetAngle;
+                        direction = 0;
                     }
-                    bloodObj.eulerAngles = new Vector3(0,0,a);
+                    bloodObj.eulerAngles = new Vector3(0,0,angle);
                     break;
         }
     }
